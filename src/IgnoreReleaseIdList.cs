@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using PELVOVANCare.Utilities.KeyUtilities;
+using VAIOCare.Utilities.KeyUtilities;
 
 namespace DatabaseSetup
 {

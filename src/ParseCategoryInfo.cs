@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using VAIOCare.Utilities.KeyUtilities;
-using VAIOCare.Utilities;
+using VCUtilities = VAIOCare.Utilities.VCUtilities;
 
 namespace DatabaseSetup
 {

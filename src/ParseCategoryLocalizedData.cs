@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using PELVOVANCare.Utilities.VCUtilities;
-using PELVOVANCare.Utilities.ConstantUtilities;
-using PELVOVANCare.Utilities.KeyUtilities;
+using VAIOCare.Utilities.VCUtilities;
+using VAIOCare.Utilities.KeyUtilities;
 namespace DatabaseSetup
 {
     /// <summary>
@@ -75,11 +74,11 @@ namespace DatabaseSetup
 
                             //get child.
                             XMLWrapper languageIterator = category.FindChild("Languages");
-                            // A category without a Languages element ends the whole scan, so it
-                            // and all later categories are left out, not just that one.
+                            // A category without a Languages element is left out; the scan goes on
+                            // with the next category.
                             if (languageIterator == null)
                             {
-                                break;
+                                continue;
                             }
                             XMLWrapper cholanguageild = languageIterator.FirstChild();
 

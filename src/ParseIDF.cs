@@ -62,11 +62,7 @@ namespace DatabaseSetup
         private const string INSTALLAFTEROOBE = "installAfterOOBE";
         private const string RECOVERABLE = "recoverable";
         private const string BASEPLUS = "baseplus";
-        /// <summary>
-        /// The element name includes two trailing spaces, so the lookup asks for "opk  ", not
-        /// "opk".
-        /// </summary>
-        private const string OPK = "opk  ";
+        private const string OPK = "opk";
         private const string REBOOTSETTING = "rebootsetting";
         private const string PATHTORELEASE = "pathToRelease";
         private const string INSTALLORDERINDEX = "installOrderIndex";

@@ -1,8 +1,7 @@
 using System;
 using System.IO;
-using PELVOVANCare.Utilities.KeyUtilities;
-using PELVOVANCare.Utilities.VCUtilities;
-using PELVOVANCare.Utilities.ConstantUtilities;
+using VAIOCare.Utilities.KeyUtilities;
+using VAIOCare.Utilities.VCUtilities;
 namespace DatabaseSetup
 {
     /// <summary>
@@ -118,9 +117,9 @@ namespace DatabaseSetup
                 {
                     strSMDFFormatVersion = headerChild.GetChildContent(SMDFFORMATVERSION);
 
-                    // Only strings longer than three characters are read; "2.1" is exactly three,
-                    // so it gives -1 and the parse returns an empty array.
-                    if (strSMDFFormatVersion.Length > 3)
+                    // Strings of three characters or more are read, so "2.1" and "2.10" both
+                    // give 21; a shorter string gives -1 and the parse returns an empty array.
+                    if (strSMDFFormatVersion.Length >= 3)
                     {
 
                         char firstChar = strSMDFFormatVersion[0];

@@ -1,5 +1,5 @@
 using System;
-using PELVOVANCare.Utilities.VCUtilities;
+using VAIOCare.Utilities.VCUtilities;
 
 namespace DatabaseSetup
 {

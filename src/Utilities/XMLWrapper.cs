@@ -1,0 +1,191 @@
+using System.IO;
+using System.Linq;
+using System.Xml;
+
+namespace VAIOCare.Utilities.KeyUtilities
+{
+    /// <summary>
+    /// Stands on one node of an XML document and walks its elements. Text, comments and
+    /// whitespace are never children or siblings. Every string member gives "" when nothing
+    /// matches.
+    /// </summary>
+    public class XMLWrapper
+    {
+        private XmlNode _node;
+
+        public XMLWrapper()
+        {
+        }
+
+        private XMLWrapper(XmlNode node)
+        {
+            _node = node;
+        }
+
+        /// <summary>
+        /// Loads an XML string; false for empty or malformed input.
+        /// </summary>
+        public bool LoadXml(string xml)
+        {
+            return Load(doc => doc.LoadXml(xml));
+        }
+
+        /// <summary>
+        /// Loads an XML file; false when it is missing or malformed.
+        /// </summary>
+        public bool LoadXmlFile(string path)
+        {
+            return Load(doc =>
+            {
+                using (Stream stream = File.OpenRead(path))
+                {
+                    doc.Load(stream);
+                }
+            });
+        }
+
+        private bool Load(System.Action<XmlDocument> load)
+        {
+            try
+            {
+                var doc = new XmlDocument();
+                load(doc);
+                _node = doc;
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        public string Content
+        {
+            get { return _node == null ? string.Empty : _node.InnerText; }
+        }
+
+        /// <summary>
+        /// A new wrapper on the first element of that name below this node, at any depth, in
+        /// document order; null if none.
+        /// </summary>
+        public XMLWrapper FindChild(string name)
+        {
+            XmlNode found = Find(_node, name);
+            return found == null ? null : new XMLWrapper(found);
+        }
+
+        /// <summary>
+        /// Moves this wrapper to the first element of that name below it.
+        /// </summary>
+        public bool FindChild2(string name)
+        {
+            return MoveTo(Find(_node, name));
+        }
+
+        public XMLWrapper FirstChild()
+        {
+            XmlElement first = Children().FirstOrDefault();
+            return first == null ? null : new XMLWrapper(first);
+        }
+
+        public bool FirstChild2()
+        {
+            return MoveTo(Children().FirstOrDefault());
+        }
+
+        public bool NextSibling2()
+        {
+            XmlNode next = _node == null ? null : _node.NextSibling;
+            while (next != null && !(next is XmlElement))
+            {
+                next = next.NextSibling;
+            }
+            return MoveTo(next);
+        }
+
+        public string GetChildContent(string name)
+        {
+            return Text(Child(name, null, null));
+        }
+
+        public string GetChildContentByIndex(int index)
+        {
+            return Text(Children().ElementAtOrDefault(index));
+        }
+
+        public string GetAttrValue(string name)
+        {
+            var element = _node as XmlElement;
+            return element == null ? string.Empty : element.GetAttribute(name);
+        }
+
+        public XMLWrapper GetChildWithTag(string name)
+        {
+            XmlElement child = Child(name, null, null);
+            return child == null ? null : new XMLWrapper(child);
+        }
+
+        public string GetChildContentsByAttribute(string child, string attr, string value)
+        {
+            return Text(Child(child, attr, value));
+        }
+
+        public string GetChildAttriValueByAttributesOne(string child, string attr)
+        {
+            XmlElement element = Child(child, null, null);
+            return element == null ? string.Empty : element.GetAttribute(attr);
+        }
+
+        public string GetChildAttriValueByDeffAttributes(string child, string attr, string value, string wanted)
+        {
+            XmlElement element = Child(child, attr, value);
+            return element == null ? string.Empty : element.GetAttribute(wanted);
+        }
+
+        private bool MoveTo(XmlNode node)
+        {
+            if (node == null)
+            {
+                return false;
+            }
+            _node = node;
+            return true;
+        }
+
+        private System.Collections.Generic.IEnumerable<XmlElement> Children()
+        {
+            return _node == null ? Enumerable.Empty<XmlElement>() : _node.ChildNodes.OfType<XmlElement>();
+        }
+
+        /// <summary>
+        /// The first direct child element of that name, whose attribute attr equals value when
+        /// attr is given.
+        /// </summary>
+        private XmlElement Child(string name, string attr, string value)
+        {
+            return Children().FirstOrDefault(e => e.Name == name && (attr == null || e.GetAttribute(attr) == value));
+        }
+
+        private static XmlNode Find(XmlNode node, string name)
+        {
+            if (node == null)
+            {
+                return null;
+            }
+            foreach (XmlElement child in node.ChildNodes.OfType<XmlElement>())
+            {
+                XmlNode found = child.Name == name ? child : Find(child, name);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
+        }
+
+        private static string Text(XmlNode node)
+        {
+            return node == null ? string.Empty : node.InnerText;
+        }
+    }
+}
