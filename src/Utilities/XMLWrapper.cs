@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml;
@@ -44,7 +46,7 @@ namespace VAIOCare.Utilities.KeyUtilities
             });
         }
 
-        private bool Load(System.Action<XmlDocument> load)
+        private bool Load(Action<XmlDocument> load)
         {
             try
             {
@@ -152,7 +154,7 @@ namespace VAIOCare.Utilities.KeyUtilities
             return true;
         }
 
-        private System.Collections.Generic.IEnumerable<XmlElement> Children()
+        private IEnumerable<XmlElement> Children()
         {
             return _node == null ? Enumerable.Empty<XmlElement>() : _node.ChildNodes.OfType<XmlElement>();
         }
