@@ -72,8 +72,7 @@ namespace VAIOCare.Utilities.KeyUtilities
         /// </summary>
         public XMLWrapper FindChild(string name)
         {
-            XmlNode found = Find(_node, name);
-            return found == null ? null : new XMLWrapper(found);
+            return Wrap(Find(_node, name));
         }
 
         /// <summary>
@@ -86,8 +85,7 @@ namespace VAIOCare.Utilities.KeyUtilities
 
         public XMLWrapper FirstChild()
         {
-            XmlElement first = Children().FirstOrDefault();
-            return first == null ? null : new XMLWrapper(first);
+            return Wrap(Children().FirstOrDefault());
         }
 
         public bool FirstChild2()
@@ -117,14 +115,12 @@ namespace VAIOCare.Utilities.KeyUtilities
 
         public string GetAttrValue(string name)
         {
-            var element = _node as XmlElement;
-            return element == null ? string.Empty : element.GetAttribute(name);
+            return Attribute(_node as XmlElement, name);
         }
 
         public XMLWrapper GetChildWithTag(string name)
         {
-            XmlElement child = Child(name, null, null);
-            return child == null ? null : new XMLWrapper(child);
+            return Wrap(Child(name, null, null));
         }
 
         public string GetChildContentsByAttribute(string child, string attr, string value)
@@ -134,14 +130,12 @@ namespace VAIOCare.Utilities.KeyUtilities
 
         public string GetChildAttriValueByAttributesOne(string child, string attr)
         {
-            XmlElement element = Child(child, null, null);
-            return element == null ? string.Empty : element.GetAttribute(attr);
+            return Attribute(Child(child, null, null), attr);
         }
 
         public string GetChildAttriValueByDeffAttributes(string child, string attr, string value, string wanted)
         {
-            XmlElement element = Child(child, attr, value);
-            return element == null ? string.Empty : element.GetAttribute(wanted);
+            return Attribute(Child(child, attr, value), wanted);
         }
 
         private bool MoveTo(XmlNode node)
@@ -183,6 +177,16 @@ namespace VAIOCare.Utilities.KeyUtilities
                 }
             }
             return null;
+        }
+
+        private static XMLWrapper Wrap(XmlNode node)
+        {
+            return node == null ? null : new XMLWrapper(node);
+        }
+
+        private static string Attribute(XmlElement element, string name)
+        {
+            return element == null ? string.Empty : element.GetAttribute(name);
         }
 
         private static string Text(XmlNode node)
