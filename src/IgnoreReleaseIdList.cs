@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using VAIOCare.Utilities.KeyUtilities;
+using PELVOVANCare.Utilities.KeyUtilities;
 
 namespace DatabaseSetup
 {

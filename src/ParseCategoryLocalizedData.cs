@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using VAIOCare.Utilities.VCUtilities;
-using VAIOCare.Utilities.KeyUtilities;
+using PELVOVANCare.Utilities.VCUtilities;
+using PELVOVANCare.Utilities.KeyUtilities;
 namespace DatabaseSetup
 {
     /// <summary>

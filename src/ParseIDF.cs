@@ -1,5 +1,5 @@
 using System;
-using VAIOCare.Utilities.KeyUtilities;
+using PELVOVANCare.Utilities.KeyUtilities;
 
 namespace DatabaseSetup
 {

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using VAIOCare.Utilities.KeyUtilities;
-using VCUtilities = VAIOCare.Utilities.VCUtilities;
+using PELVOVANCare.Utilities.KeyUtilities;
+using VCUtilities = PELVOVANCare.Utilities.VCUtilities;
 using System.IO;
 
 namespace DatabaseSetup

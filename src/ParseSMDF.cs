@@ -1,7 +1,7 @@
 using System;
 using System.IO;
-using VAIOCare.Utilities.KeyUtilities;
-using VAIOCare.Utilities.VCUtilities;
+using PELVOVANCare.Utilities.KeyUtilities;
+using PELVOVANCare.Utilities.VCUtilities;
 namespace DatabaseSetup
 {
     /// <summary>

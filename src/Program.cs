@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using VAIOREAD;
-using VAIOCare.Utilities.VCUtilities;
+using PELVOVANCare.Utilities.VCUtilities;
 
 namespace DatabaseSetup
 {
@@ -22,9 +22,9 @@ namespace DatabaseSetup
         private const string DATABASE_SETUP = "DatabaseSetup";
         
         //VAIO Care Registry
-        private const string PATH_VAIOCARE = @"%ProgramData%\Sony Corporation\VAIO Care\";
+        internal const string PATH_VAIOCARE = @"%ProgramData%\Sony Corporation\VAIO Care\";
 
-        private const string DATABASE_FILE = "SoftwareInformation.db";
+        internal const string DATABASE_FILE = "SoftwareInformation.db";
         //VAIO learn package update
         private const string LEARN_TABLE_UPDATED = "fdbcee3d-932c-4eeb-b8e3-80854827113b.dat";
         public const string P1STATUS = "49D3A515-1B3E-448F-AD36-FE007A2E30B2.dat";

@@ -1,5 +1,5 @@
 using System;
-using VAIOCare.Utilities.VCUtilities;
+using PELVOVANCare.Utilities.VCUtilities;
 
 namespace DatabaseSetup
 {

@@ -1,6 +1,6 @@
 using System;
 
-namespace VAIOCare.Utilities.VCUtilities
+namespace PELVOVANCare.Utilities.VCUtilities
 {
     /// <summary>
     /// One category of a software item, as written to the CategoryInfo table.

@@ -1,6 +1,6 @@
 using System;
 
-namespace VAIOCare.Utilities.VCUtilities
+namespace PELVOVANCare.Utilities.VCUtilities
 {
     /// <summary>
     /// One installed package, as written to the SoftwareInformation table.

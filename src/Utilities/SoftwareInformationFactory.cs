@@ -2,9 +2,10 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using DatabaseSetup;
 using Mono.Data.Sqlite;
 
-namespace VAIOCare.Utilities.VCUtilities
+namespace PELVOVANCare.Utilities.VCUtilities
 {
     /// <summary>
     /// Creates and fills the software information database, a SQLite file in the program's
@@ -12,7 +13,6 @@ namespace VAIOCare.Utilities.VCUtilities
     /// </summary>
     public class SoftwareInformationFactory
     {
-        private const string DATABASE_FILE = "SoftwareInformation.db";
         private const string SOFTWAREINFORMATION = "SoftwareInformation";
 
         private const string SCHEMA = @"
@@ -35,8 +35,7 @@ CREATE TABLE LocalizedCategory (Categroyid TEXT, cns_CN TEXT, cnt_TW TEXT, en_in
 CREATE TABLE SoftwareLearnFileInfo (SMID TEXT, Language TEXT, PathLearnXML TEXT, PathContent TEXT,
     PathBackground TEXT, PathMovie TEXT);";
 
-        private readonly string _databaseFile = Path.Combine(Environment.ExpandEnvironmentVariables("%ProgramData%"),
-            VCCommonFunc.COMPANY_FOLDER, VCCommonFunc.PRODUCT_FOLDER, DATABASE_FILE);
+        private readonly string _databaseFile = Environment.ExpandEnvironmentVariables(Program.PATH_VAIOCARE) + Program.DATABASE_FILE;
 
         /// <summary>
         /// Creates the database's folder when missing, then all six tables.

@@ -1,6 +1,6 @@
 using System;
 
-namespace VAIOCare.Utilities.VCUtilities
+namespace PELVOVANCare.Utilities.VCUtilities
 {
     /// <summary>
     /// Learn files of a software item in one language, as written to the SoftwareLearnFileInfo table.

@@ -1,6 +1,6 @@
 using System;
 
-namespace VAIOCare.Utilities.VCUtilities
+namespace PELVOVANCare.Utilities.VCUtilities
 {
     /// <summary>
     /// A category's name in each language, as written to the LocalizedCategory table.

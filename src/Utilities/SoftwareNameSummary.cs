@@ -1,6 +1,6 @@
 using System;
 
-namespace VAIOCare.Utilities.VCUtilities
+namespace PELVOVANCare.Utilities.VCUtilities
 {
     /// <summary>
     /// Localized name and summary of a release, as written to the Localization table.

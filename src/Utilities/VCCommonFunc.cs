@@ -1,18 +1,17 @@
 using System.Diagnostics;
+using DatabaseSetup;
 using Microsoft.Win32;
 
-namespace VAIOCare.Utilities.VCUtilities
+namespace PELVOVANCare.Utilities.VCUtilities
 {
     /// <summary>
     /// Common functions for the registry and the Windows task scheduler.
     /// </summary>
     public class VCCommonFunc
     {
-        // The two folder names that follow %ProgramData% in the program's path; the registry key
-        // under HKEY_LOCAL_MACHINE\SOFTWARE has the same names.
-        internal const string COMPANY_FOLDER = "Sony Corporation";
-        internal const string PRODUCT_FOLDER = "VAIO Care";
-        private const string REGISTRY_KEY = @"SOFTWARE\" + COMPANY_FOLDER + @"\" + PRODUCT_FOLDER;
+        // SOFTWARE followed by the two folder names that follow %ProgramData% in the program's path.
+        private static readonly string REGISTRY_KEY = "SOFTWARE"
+            + Program.PATH_VAIOCARE.Substring(Program.PATH_VAIOCARE.IndexOf('\\')).TrimEnd('\\');
 
         private static readonly VCCommonFunc _instance = new VCCommonFunc();
 

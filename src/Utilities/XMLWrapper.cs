@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Xml;
 
-namespace VAIOCare.Utilities.KeyUtilities
+namespace PELVOVANCare.Utilities.KeyUtilities
 {
     /// <summary>
     /// Stands on one node of an XML document and walks its elements. Text, comments and

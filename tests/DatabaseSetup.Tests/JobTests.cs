@@ -1,5 +1,7 @@
 using System.IO;
+using System.Linq;
 using Microsoft.Win32;
+using PELVOVANCare.Utilities.VCUtilities;
 using Xunit;
 
 namespace DatabaseSetup.Tests
@@ -19,7 +21,8 @@ namespace DatabaseSetup.Tests
   <Category ID=""200"" />
   <Category ID=""300""><Languages><Language Code=""en_GB""><String>Office</String></Language></Languages></Category>
 </Categories>");
-                Sandbox.Write(Path.Combine(box.ProgramData, "Sony Corporation", "VAIO Care Learn", "LearnInstallerLog.xml"),
+                Sandbox.Write(Sandbox.Constant(typeof(ParseLearnInstallerLog), "PATH_LEARNINSTALLERLOG")
+                    .Replace("%ProgramData%", box.ProgramData).Replace('\\', '/'),
                     @"<Log><ChangeItem SMID=""notes""><L code=""en_US""><A>learn.xml</A><B>content</B><C>back.png</C><D>movie.wmv</D></L></ChangeItem></Log>");
 
                 Assert.Equal(0, box.Run("/Install"));
@@ -46,16 +49,23 @@ namespace DatabaseSetup.Tests
             {
                 box.UseData("SMDF.xml");
                 Sandbox.Write(Path.Combine(box.DataDir, "IDF.xml"), File.ReadAllText(Path.Combine(Sandbox.SampleData, "IDF.xml")).Replace("R-", "X-"));
-                string checkIcon = Path.Combine(box.Tasks, "Sony Corporation_VAIO Care_VCCheckIcon.xml");
+                // A first attempt schedules CreateDatabase; VCCheckIcon is put in the same folder.
+                Assert.Equal(-1, box.Run("/Install"));
+                string checkIcon = CreateDatabaseTask(box).Replace("_CreateDatabase.xml", "_VCCheckIcon.xml");
                 Sandbox.Write(checkIcon, "<Task />");
 
                 Assert.Equal(-1, box.Run("/Install"));
 
                 Assert.False(File.Exists(box.Database));
                 Assert.False(File.Exists(checkIcon));
-                Assert.StartsWith("SUCCESS: The scheduled task \"Sony Corporation\\VAIO Care\\VCCheckIcon\" was successfully deleted.", box.Output);
-                Assert.Contains("<Exec>", File.ReadAllText(Path.Combine(box.Tasks, "Sony Corporation_VAIO Care_CreateDatabase.xml")));
+                Assert.Matches("^SUCCESS: The scheduled task \"[^\"]*\\\\VCCheckIcon\" was successfully deleted\\.", box.Output);
+                Assert.Contains("<Exec>", File.ReadAllText(CreateDatabaseTask(box)));
             }
+        }
+
+        private static string CreateDatabaseTask(Sandbox box)
+        {
+            return Directory.GetFiles(box.Tasks, "*_CreateDatabase.xml").Single();
         }
 
         [Theory]
@@ -89,7 +99,7 @@ namespace DatabaseSetup.Tests
         [InlineData("debug", false)]
         public void LoggingLevelInTheRegistrySwitchesOnReadLogging(string level, bool logs)
         {
-            const string key = @"SOFTWARE\Sony Corporation\VAIO Care";
+            string key = Sandbox.Constant(typeof(VCCommonFunc), "REGISTRY_KEY");
             using (RegistryKey created = Registry.LocalMachine.CreateSubKey(key))
             {
                 created.SetValue("LoggingLevel", level);

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using VAIOCare.Utilities.VCUtilities;
+using PELVOVANCare.Utilities.VCUtilities;
 using Xunit;
 
 namespace DatabaseSetup.Tests
