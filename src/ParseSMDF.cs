@@ -391,15 +391,13 @@ namespace DatabaseSetup
                                     //Parse boolean strings.
                                     bool isUninstallable = false;
                                     bool isHidefromManageList = false;
-                                    // Both flags are parsed in one try, so an invalid
-                                    // Uninstallable value leaves HidefromManageList false as well;
-                                    // Convert.ToBoolean accepts only "true" or "false", ignoring
-                                    // case.
+                                    // Only "true" or "false", ignoring case, is read; any other
+                                    // value leaves that flag false.
                                     try
                                     {
                                         if (!string.IsNullOrEmpty(strUninstallable))
                                         {
-                                            isUninstallable = Convert.ToBoolean(strUninstallable);
+                                            bool.TryParse(strUninstallable, out isUninstallable);
                                         }
                                         if (!string.IsNullOrEmpty(strHidefromManageList))
                                         {
@@ -551,7 +549,7 @@ namespace DatabaseSetup
                                     {
                                         if (!string.IsNullOrEmpty(strUninstallable))
                                         {
-                                            isUninstallable = Convert.ToBoolean(strUninstallable);
+                                            bool.TryParse(strUninstallable, out isUninstallable);
                                         }
                                         if (!string.IsNullOrEmpty(strHidefromManageList))
                                         {

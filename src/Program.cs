@@ -278,7 +278,7 @@ namespace DatabaseSetup
                                             softwareFactory.InsertSoftwareLearnFileInfo(sc);
                                         }
                                         //Create a New File to Identify the Database already update for Learn
-                                        System.IO.File.Create(vaioCarePath + LEARN_TABLE_UPDATED);
+                                        System.IO.File.Create(vaioCarePath + LEARN_TABLE_UPDATED).Close();
                                     }
 
                                 }
