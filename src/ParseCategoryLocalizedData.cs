@@ -80,16 +80,16 @@ namespace DatabaseSetup
                             {
                                 continue;
                             }
-                            XMLWrapper cholanguageild = languageIterator.FirstChild();
+                            XMLWrapper childLanguage = languageIterator.FirstChild();
 
                             do
                             {
-                                if (cholanguageild == null)
+                                if (childLanguage == null)
                                     break;
                                 // These are reused fields, so each language entry overwrites the
                                 // values from the previous one.
-                                _codeLocalized = cholanguageild.GetAttrValue(CODE);
-                                _contentLocalized = cholanguageild.GetChildContent("String");
+                                _codeLocalized = childLanguage.GetAttrValue(CODE);
+                                _contentLocalized = childLanguage.GetChildContent("String");
 
                                 // Codes are compared exactly and case-sensitively; an unknown code
                                 // such as fr_int is ignored, and a repeated code keeps the last
@@ -199,7 +199,7 @@ namespace DatabaseSetup
                                     searchLocation.tr = _contentLocalized;
                                 }
 
-                            } while (cholanguageild.NextSibling2());
+                            } while (childLanguage.NextSibling2());
                             // A category is added once its Languages list has been read, even if
                             // none of its codes matched.
                             arraySoftwareLocation.Add(searchLocation);
