@@ -51,8 +51,8 @@ namespace DatabaseSetup
                                             // Index 1 is skipped: the category ID is child 0 and
                                             // the main category ID is child 2, by position rather
                                             // than name.
-                                            string categoryID = (string)categoryListFirstNode.GetChildContentByIndex(0);
-                                            string mainCategoryID = (string)categoryListFirstNode.GetChildContentByIndex(2);
+                                            string categoryID = categoryListFirstNode.GetChildContentByIndex(0);
+                                            string mainCategoryID = categoryListFirstNode.GetChildContentByIndex(2);
                                             VCUtilities.SoftwareCategory softwareCategoryObject  = new VCUtilities.SoftwareCategory()
                                              {
                                                  SMID = smid,

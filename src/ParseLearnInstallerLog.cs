@@ -56,10 +56,10 @@ namespace DatabaseSetup
                                         // 0 is the learn XML, 1 the content, 2 the background, 3
                                         // the movie. Reordering the log's children swaps these
                                         // fields.
-                                        SoftwareLearnObject.PathLearnXML = (string)languageNode.GetChildContentByIndex(0);
-                                        SoftwareLearnObject.PathContent = (string)languageNode.GetChildContentByIndex(1);
-                                        SoftwareLearnObject.PathBackground = (string)languageNode.GetChildContentByIndex(2);
-                                        SoftwareLearnObject.PathMovie = (string)languageNode.GetChildContentByIndex(3);
+                                        SoftwareLearnObject.PathLearnXML = languageNode.GetChildContentByIndex(0);
+                                        SoftwareLearnObject.PathContent = languageNode.GetChildContentByIndex(1);
+                                        SoftwareLearnObject.PathBackground = languageNode.GetChildContentByIndex(2);
+                                        SoftwareLearnObject.PathMovie = languageNode.GetChildContentByIndex(3);
                                         collection.Add(SoftwareLearnObject);
                                     }
                                     while (languageNode.NextSibling2());

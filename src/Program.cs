@@ -526,7 +526,7 @@ namespace DatabaseSetup
             {
                 // We call Delete here to make sure existing task scheduler is deleted before creating new one.
                 DeleteTaskscheduler();
-                string exeDirectory = AppDomain.CurrentDomain.BaseDirectory.ToString();
+                string exeDirectory = AppDomain.CurrentDomain.BaseDirectory;
                 // BaseDirectory normally ends with a separator, so the plain concatenation
                 // produces a file path in the executable's folder. Combine receives only one
                 // argument here.
@@ -571,7 +571,7 @@ namespace DatabaseSetup
         {
             try
             {
-                string exeDirectory = AppDomain.CurrentDomain.BaseDirectory.ToString();
+                string exeDirectory = AppDomain.CurrentDomain.BaseDirectory;
                 string xmlFilePath = System.IO.Path.Combine(exeDirectory + "VCCheckIcon.xml");
                 if (System.IO.File.Exists(xmlFilePath))
                 {
@@ -608,12 +608,11 @@ namespace DatabaseSetup
         private static void VCIEnableLog(string strLogLevel)
         {
             LoggingLevel level = LoggingLevel.Disable;
-            string loggingLevelString = strLogLevel; ;
-            if (!string.IsNullOrEmpty(loggingLevelString))
+            if (!string.IsNullOrEmpty(strLogLevel))
             {
                 // The switch is case-sensitive. Any other value, "debug" included, leaves the
                 // level at Disable, and logging stays off.
-                switch (loggingLevelString)
+                switch (strLogLevel)
                 {
                     case LOGGING_DEBUG:
                         level = LoggingLevel.High;
