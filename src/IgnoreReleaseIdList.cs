@@ -46,13 +46,13 @@ namespace DatabaseSetup
                                     // yields an empty array.
                                     lstIgnoreReleaseId.Add(releaseId);
 
-                                } while (childReleaseChild.NextSibling2());
+                                } while (childReleaseChild.MoveToNextSibling());
 
                                 
                             }
 
 
-                        } while (currentChild.NextSibling2());
+                        } while (currentChild.MoveToNextSibling());
                     }
                 }
             }

@@ -61,11 +61,11 @@ namespace DatabaseSetup
                                              };
                                             collection.Add(softwareCategoryObject);
                                         }
-                                        while (categoryListFirstNode.NextSibling2());
+                                        while (categoryListFirstNode.MoveToNextSibling());
                                     }
                                 }
                             }
-                            while (smidToCategoryFirstNode.NextSibling2());
+                            while (smidToCategoryFirstNode.MoveToNextSibling());
                         }
                     }
                 }

@@ -60,9 +60,9 @@ namespace DatabaseSetup
             {
                 var categoryLocalized = new XMLWrapper();
                 if (categoryLocalized.LoadXmlFile(PATH_CATEGORYLOCALIZEDDATA)
-                    && categoryLocalized.FindChild2(CATEGRORIES))
+                    && categoryLocalized.MoveToChild(CATEGRORIES))
                 {
-                    // FirstChild is called on categoryLocalized itself, which relies on FindChild2
+                    // FirstChild is called on categoryLocalized itself, which relies on MoveToChild
                     // having moved the wrapper onto the Categories node.
                     XMLWrapper category = categoryLocalized.FirstChild();
                     if (category != null)
@@ -199,11 +199,11 @@ namespace DatabaseSetup
                                     searchLocation.tr = _contentLocalized;
                                 }
 
-                            } while (childLanguage.NextSibling2());
+                            } while (childLanguage.MoveToNextSibling());
                             // A category is added once its Languages list has been read, even if
                             // none of its codes matched.
                             arraySoftwareLocation.Add(searchLocation);
-                        } while (category.NextSibling2());
+                        } while (category.MoveToNextSibling());
                     }
                 }
             }

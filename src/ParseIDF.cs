@@ -99,9 +99,9 @@ namespace DatabaseSetup
                 if (xml.LoadXml(xmldata))
                 {
                     XMLWrapper idfWrapper = xml.FindChild(SERIESSOFTWAREBOM);
-                    // FirstChild2 moves this wrapper to the first part entry; NextSibling2 below
-                    // then walks the same wrapper through the siblings.
-                    if (idfWrapper != null && idfWrapper.FirstChild2())
+                    // MoveToFirstChild moves this wrapper to the first part entry;
+                    // MoveToNextSibling below then walks the same wrapper through the siblings.
+                    if (idfWrapper != null && idfWrapper.MoveToFirstChild())
                     {
                         do
                         {
@@ -187,7 +187,7 @@ namespace DatabaseSetup
                                 break;
                             }
                         }
-                        while (idfWrapper.NextSibling2());
+                        while (idfWrapper.MoveToNextSibling());
                     }
                 }
             }

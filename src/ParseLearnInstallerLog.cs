@@ -37,8 +37,8 @@ namespace DatabaseSetup
                         if (changeItemNode != null)
                         {
                             // The do-while assumes FindChild left the wrapper on the first
-                            // ChangeItem and that NextSibling2 moves this same wrapper forward, so
-                            // the loop ends on its first false.
+                            // ChangeItem and that MoveToNextSibling moves this same wrapper
+                            // forward, so the loop ends on its first false.
                             do
                             {
                                 string SMID = changeItemNode.GetAttrValue("SMID");
@@ -62,10 +62,10 @@ namespace DatabaseSetup
                                         SoftwareLearnObject.PathMovie = languageNode.GetChildContentByIndex(3);
                                         collection.Add(SoftwareLearnObject);
                                     }
-                                    while (languageNode.NextSibling2());
+                                    while (languageNode.MoveToNextSibling());
                                 }
                             }
-                            while (changeItemNode.NextSibling2());
+                            while (changeItemNode.MoveToNextSibling());
                         }
 
                     }

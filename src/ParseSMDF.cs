@@ -185,10 +185,10 @@ namespace DatabaseSetup
 
                     //Find Releases
                     headerChild = xmlWrap.FindChild(RELEASES);
-                    // FirstChild2 moves the wrapper onto the first release in place, so
+                    // MoveToFirstChild moves the wrapper onto the first release in place, so
                     // headerChild then stands for each release in turn rather than the Releases
                     // node.
-                    if(headerChild!=null && headerChild.FirstChild2())
+                    if(headerChild!=null && headerChild.MoveToFirstChild())
                     {
                         do
                         {
@@ -369,7 +369,7 @@ namespace DatabaseSetup
                                         do
                                         {
                                             // FirstChild returns null when LocalizedData is empty;
-                                            // the check runs before NextSibling2 is called.
+                                            // the check runs before MoveToNextSibling is called.
                                             if (localdatachild == null)
                                             {
                                                 break;
@@ -385,7 +385,7 @@ namespace DatabaseSetup
 
                                             lstSoftlocal.Add(tmp);
 
-                                        } while (localdatachild.NextSibling2());
+                                        } while (localdatachild.MoveToNextSibling());
                                     }
 
                                     //Parse boolean strings.
@@ -429,7 +429,7 @@ namespace DatabaseSetup
                                 }
                                 
                             }
-                        } while (headerChild.NextSibling2());
+                        } while (headerChild.MoveToNextSibling());
 
                     }
                 }
@@ -481,7 +481,7 @@ namespace DatabaseSetup
 
                     //Find Releases
                     headerChild = xmlWrap.FindChild(RELEASES);
-                    if (headerChild != null && headerChild.FirstChild2())
+                    if (headerChild != null && headerChild.MoveToFirstChild())
                     {
                         do
                         {
@@ -535,7 +535,7 @@ namespace DatabaseSetup
 
                                             lstSoftlocal.Add(tmp);
 
-                                        } while (localdatachild.NextSibling2());
+                                        } while (localdatachild.MoveToNextSibling());
 
 
                                     }
@@ -578,7 +578,7 @@ namespace DatabaseSetup
                                 
                             }
 
-                        } while (headerChild.NextSibling2());
+                        } while (headerChild.MoveToNextSibling());
 
                     }
                 }

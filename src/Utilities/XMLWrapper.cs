@@ -78,7 +78,7 @@ namespace PELVOVANCare.Utilities.KeyUtilities
         /// <summary>
         /// Moves this wrapper to the first element of that name below it.
         /// </summary>
-        public bool FindChild2(string name)
+        public bool MoveToChild(string name)
         {
             return MoveTo(Find(_node, name));
         }
@@ -88,12 +88,12 @@ namespace PELVOVANCare.Utilities.KeyUtilities
             return Wrap(Children().FirstOrDefault());
         }
 
-        public bool FirstChild2()
+        public bool MoveToFirstChild()
         {
             return MoveTo(Children().FirstOrDefault());
         }
 
-        public bool NextSibling2()
+        public bool MoveToNextSibling()
         {
             XmlNode next = _node == null ? null : _node.NextSibling;
             while (next != null && !(next is XmlElement))
