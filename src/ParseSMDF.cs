@@ -285,29 +285,29 @@ namespace DatabaseSetup
                                     string strPTAArgsIDx64 = headerChild.GetChildAttriValueByDeffAttributes(PATHTOAPPLICATION, TYPE, STR_X64, ARGS);
                                     string strPTAContentIDx64 = headerChild.GetChildContentsByAttribute(PATHTOAPPLICATION, TYPE, STR_X64);
 
-                                    // Get UnistallCommand
-                                    string strUnistallCommandX86 = GetUninstallPath(strPTAWorkingDirIDx86, strPTAArgsIDx86, strPTAContentIDx86);
-                                    string strUninstallCommandX64 = GetUninstallPath(strPTAWorkingDirIDx64, strPTAArgsIDx64, strPTAContentIDx64);
+                                    // Get the x86 and x64 launch commands
+                                    string strPathToApplicationX86 = GetUninstallPath(strPTAWorkingDirIDx86, strPTAArgsIDx86, strPTAContentIDx86);
+                                    string strPathToApplicationX64 = GetUninstallPath(strPTAWorkingDirIDx64, strPTAArgsIDx64, strPTAContentIDx64);
 
 
                                     // Same x64-first, ';'-joined rule as the verification path,
                                     // applied to the launch command.
-                                    if (!string.IsNullOrEmpty(strUninstallCommandX64) && !string.IsNullOrEmpty(strUnistallCommandX86))
+                                    if (!string.IsNullOrEmpty(strPathToApplicationX64) && !string.IsNullOrEmpty(strPathToApplicationX86))
                                     {
-                                        strPathToApplication = strUninstallCommandX64 + ";" + strUnistallCommandX86;
+                                        strPathToApplication = strPathToApplicationX64 + ";" + strPathToApplicationX86;
                                     }
-                                    else if (!string.IsNullOrEmpty(strUninstallCommandX64) &&
-                                        string.IsNullOrEmpty(strUnistallCommandX86))
+                                    else if (!string.IsNullOrEmpty(strPathToApplicationX64) &&
+                                        string.IsNullOrEmpty(strPathToApplicationX86))
                                     {
-                                        strPathToApplication = strUninstallCommandX64;
+                                        strPathToApplication = strPathToApplicationX64;
                                     }
-                                    else if (string.IsNullOrEmpty(strUninstallCommandX64) &&
-                                        !string.IsNullOrEmpty(strUnistallCommandX86))
+                                    else if (string.IsNullOrEmpty(strPathToApplicationX64) &&
+                                        !string.IsNullOrEmpty(strPathToApplicationX86))
                                     {
-                                        strPathToApplication = strUnistallCommandX86;
+                                        strPathToApplication = strPathToApplicationX86;
                                     }
-                                    else if (string.IsNullOrEmpty(strUninstallCommandX64) &&
-                                        string.IsNullOrEmpty(strUnistallCommandX86))
+                                    else if (string.IsNullOrEmpty(strPathToApplicationX64) &&
+                                        string.IsNullOrEmpty(strPathToApplicationX86))
                                     {
                                         strPathToApplication = GetUninstallPath(strPTAWorkingDirNonType, strPTAArgsNonType, strPTANoneType);
                                     }
@@ -329,31 +329,30 @@ namespace DatabaseSetup
 
 
 
-                                    // Cmd1 is built from the x86 variant and Cmd2 from the x64
-                                    // variant, so the combined string is again x64 first.
-                                    string strUninstallCmd1 = string.Empty;
-                                    string strUninstallCmd2 = string.Empty;
+                                    // The combined string is again x64 first.
+                                    string strUninstallCommandX86 = string.Empty;
+                                    string strUninstallCommandX64 = string.Empty;
 
 
-                                    strUninstallCmd1 = GetUninstallPath(strUCWorkingDirIDx86, strUCArgsIDx86, strUCContentIDx86);
-                                    strUninstallCmd2 = GetUninstallPath(strUCWorkingDirIDx64, strUCArgsIDx64, strUCContentIDx64);
+                                    strUninstallCommandX86 = GetUninstallPath(strUCWorkingDirIDx86, strUCArgsIDx86, strUCContentIDx86);
+                                    strUninstallCommandX64 = GetUninstallPath(strUCWorkingDirIDx64, strUCArgsIDx64, strUCContentIDx64);
 
-                                    if (!string.IsNullOrEmpty(strUninstallCmd2) && !string.IsNullOrEmpty(strUninstallCmd1))
+                                    if (!string.IsNullOrEmpty(strUninstallCommandX64) && !string.IsNullOrEmpty(strUninstallCommandX86))
                                     {
-                                        strUninstallCommand = strUninstallCmd2 + ";" + strUninstallCmd1;
+                                        strUninstallCommand = strUninstallCommandX64 + ";" + strUninstallCommandX86;
                                     }
-                                    else if (!string.IsNullOrEmpty(strUninstallCmd2) &&
-                                        string.IsNullOrEmpty(strUninstallCmd1))
+                                    else if (!string.IsNullOrEmpty(strUninstallCommandX64) &&
+                                        string.IsNullOrEmpty(strUninstallCommandX86))
                                     {
-                                        strUninstallCommand = strUninstallCmd2;
+                                        strUninstallCommand = strUninstallCommandX64;
                                     }
-                                    else if (string.IsNullOrEmpty(strUninstallCmd2) &&
-                                        !string.IsNullOrEmpty(strUninstallCmd1))
+                                    else if (string.IsNullOrEmpty(strUninstallCommandX64) &&
+                                        !string.IsNullOrEmpty(strUninstallCommandX86))
                                     {
-                                        strUninstallCommand = strUninstallCmd1;
+                                        strUninstallCommand = strUninstallCommandX86;
                                     }
-                                    else if (string.IsNullOrEmpty(strUninstallCmd2) &&
-                                        string.IsNullOrEmpty(strUninstallCmd1))
+                                    else if (string.IsNullOrEmpty(strUninstallCommandX64) &&
+                                        string.IsNullOrEmpty(strUninstallCommandX86))
                                     {
                                         strUninstallCommand = GetUninstallPath(strUCWorkingDirNonType, strUCArgsNonType, strUCNoneType);
 
